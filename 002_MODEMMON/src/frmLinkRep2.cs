@@ -249,10 +249,10 @@ namespace MODEMMON
                     gp.DataSource = dvtmp;
                     gp.ForeColor = value2Color(dr.Cells["cmbColor"].Value);
                     gp.NumName = dr.Cells["celCNAME"].Value.ToString();
-                    gp.Type = GrpParam.GrpTypes.GRP_LINE;
+                    gp.Type = GrpParam.GrpTypes.LINE;
                     if (dr.Cells["cmbType"].Value.ToString() == "棒")
                     {
-                        gp.Type = GrpParam.GrpTypes.GRP_BAR;
+                        gp.Type = GrpParam.GrpTypes.BAR;
                     }
 
                     gp.Member_X = "DDATE";
