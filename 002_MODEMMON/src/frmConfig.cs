@@ -132,6 +132,7 @@ namespace MODEMMON
 				rbFix.Checked = true;
 				numPcMax.Enabled = true;
 			}
+			numPcMax.Value = reg.pcmax;
 			// pcflg false means the counters are unavailable, so the check box is locked off and
 			// the category is never opened; g_pcc then stays null and initInstance and initCounter
 			// must not be called.

@@ -97,7 +97,7 @@ namespace MODEMMON
 			this.lvwHist.GridLines = true;
 			this.lvwHist.Location = new System.Drawing.Point(4, 4);
 			this.lvwHist.Name = "lvwHist";
-			this.lvwHist.Size = new System.Drawing.Size(358, 236);
+			this.lvwHist.Size = new System.Drawing.Size(438, 236);
 			this.lvwHist.TabIndex = 0;
 			this.ttpHist.SetToolTip(this.lvwHist, "接続状態変化のログです。");
 			this.lvwHist.UseCompatibleStateImageBehavior = false;
@@ -133,7 +133,7 @@ namespace MODEMMON
 			// 
 			this.cmdClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.cmdClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.cmdClose.Location = new System.Drawing.Point(310, 243);
+			this.cmdClose.Location = new System.Drawing.Point(390, 243);
 			this.cmdClose.Name = "cmdClose";
 			this.cmdClose.Size = new System.Drawing.Size(52, 24);
 			this.cmdClose.TabIndex = 3;
@@ -160,15 +160,16 @@ namespace MODEMMON
 			// 
 			// llblReport
 			// 
-			this.llblReport.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.llblReport.Location = new System.Drawing.Point(198, 248);
+			this.llblReport.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.llblReport.AutoSize = true;
+			this.llblReport.Location = new System.Drawing.Point(166, 252);
 			this.llblReport.Name = "llblReport";
-			this.llblReport.Size = new System.Drawing.Size(78, 16);
+			this.llblReport.Size = new System.Drawing.Size(70, 12);
 			this.llblReport.TabIndex = 2;
 			this.llblReport.TabStop = true;
 			this.llblReport.Text = "切断レポート...";
 			this.ttpHist.SetToolTip(this.llblReport, "切断発生状況をグラフと表で表示します。");
-			this.llblReport.Visible = false;
+			this.llblReport.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llblReport_LinkClicked);
 			// 
 			// btnCopy
 			// 
@@ -183,15 +184,16 @@ namespace MODEMMON
 			// 
 			// llblLinkRep
 			// 
-			this.llblLinkRep.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.llblLinkRep.Location = new System.Drawing.Point(224, 249);
+			this.llblLinkRep.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.llblLinkRep.AutoSize = true;
+			this.llblLinkRep.Location = new System.Drawing.Point(256, 252);
 			this.llblLinkRep.Name = "llblLinkRep";
-			this.llblLinkRep.Size = new System.Drawing.Size(78, 16);
+			this.llblLinkRep.Size = new System.Drawing.Size(70, 12);
 			this.llblLinkRep.TabIndex = 4;
 			this.llblLinkRep.TabStop = true;
 			this.llblLinkRep.Text = "数値レポート...";
 			this.ttpHist.SetToolTip(this.llblLinkRep, "各種数値の遷移をグラフ表示します。");
-			this.llblLinkRep.Visible = false;
+			this.llblLinkRep.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llblLinkRep_LinkClicked);
 			// 
 			// llblGrp
 			// 
@@ -210,7 +212,7 @@ namespace MODEMMON
 			this.AcceptButton = this.btnCopy;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
 			this.CancelButton = this.cmdClose;
-			this.ClientSize = new System.Drawing.Size(366, 269);
+			this.ClientSize = new System.Drawing.Size(446, 269);
 			this.Controls.Add(this.llblGrp);
 			this.Controls.Add(this.llblLinkRep);
 			this.Controls.Add(this.btnCopy);
@@ -410,6 +412,37 @@ namespace MODEMMON
 							);
 			}
 			return ret;
+		}
+		// 「切断レポート」リンクをクリックした
+		private void llblReport_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		{
+			if(mkRepCSV()){
+				frmReport	frmRep=new frmReport();
+				showReport(frmRep,frmRep.strErr);
+			}
+		}
+		// 「数値レポート」リンクをクリックした
+		private void llblLinkRep_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		{
+			if(mkRepCSV()){
+				frmLinkRep	frmRep=new frmLinkRep(cXml,cWReq);
+				showReport(frmRep,frmRep.strErr);
+			}
+		}
+		// レポート画面を表示する（準備できなかったら理由を表示する）
+		private void showReport(Form frmRep,string strErr)
+		{
+			if(strErr.Length==0){
+				frmRep.ShowDialog();
+			}else{
+				MessageBox.Show(
+								"レポートを作成できません。\r\n"+strErr
+								,"エラー"
+								,MessageBoxButtons.OK
+								,MessageBoxIcon.Error
+							);
+			}
+			frmRep.Dispose();
 		}
 		// 「グラフ表示」リンクをクリックした
 		private void llblGrp_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)

@@ -221,6 +221,9 @@ namespace MODEMMON
 										f_init=false;
 									}else if(f_laterr == false){//直前ERRのとき飛ばす
 										wCntSum++;
+									}else{
+										//数えない接続レコードは消す
+										dtable1.Rows[i].Delete();
 									}
 									break;
 							}
