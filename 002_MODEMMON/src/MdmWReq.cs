@@ -82,16 +82,16 @@ namespace MODEMMON
 				if(cXml.UpSpeedURL.Length>0){
 					p_link_up=toInt(getValue(cXml.UpSpeedURL,cXml.UpSpeedKey1,cXml.UpSpeedKey2,cXml.UpSpeedKey2Cnt));
 				}
-				p_ip=getValue(cXml.IpURL,cXml.IpKey1,cXml.IpKey2,cXml.IpKey2Cnt);
+				p_ip=getValue(cXml.IpURL,cXml.IpKey1,cXml.IpKey2,cXml.IpKey2Cnt).Trim();
 				for(int i=0;i<cXml.optnum;i++){
 					OptPara op=cXml.opts[i];
-					p_opts[i]=getValue(op.url,op.key1,op.key2,op.key2Cnt);
+					p_opts[i]=getValue(op.url,op.key1,op.key2,op.key2Cnt).Trim();
 				}
 			}
 		}
 
 		private int toInt(string s){
-			return int.Parse(s,NumberStyles.AllowThousands);
+			return int.Parse(s,NumberStyles.Integer|NumberStyles.AllowThousands);
 		}
 
 		// ページ内の key1 の後ろから key2 の前までの文字列を返す
@@ -115,7 +115,7 @@ namespace MODEMMON
 			}else{
 				ed=Math.Min(st+key2Cnt,page.Length);
 			}
-			return page.Substring(st,ed-st).Trim();
+			return page.Substring(st,ed-st);
 		}
 
 		// ページを取得する（同じページは1回の確認で1度だけ読む）

@@ -277,7 +277,7 @@ namespace MODEMMON
 			}
 		}
 		// 接続状態を確認して履歴に残す
-		public void chkStat(){
+		private void chkStat(){
 			tmrChk.Stop();
 			int stat=ST_ERR;
 			if(cWReq.GetStat()){

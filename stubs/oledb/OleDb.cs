@@ -45,8 +45,8 @@ namespace System.Data.OleDb
 		private static readonly Regex RX_SELECT = new Regex(
 			@"^\s*SELECT\s+(?<list>.+?)\s+FROM\s+\[(?<table>[^\]]+)\](?:\s+WHERE\s+(?<where>.+?))?(?:\s+ORDER\s+BY\s+(?<order>.+?))?\s*$",
 			RegexOptions.IgnoreCase | RegexOptions.Singleline);
-		private static readonly Regex RX_DATE = new Regex(@"^(\w+)\s*(>=|<=|<>|=|>|<)\s*cDate\(#(.+?)#\)$", RegexOptions.IgnoreCase);
-		private static readonly Regex RX_NULL = new Regex(@"^(\w+)\s+is\s+(not\s+)?NULL$", RegexOptions.IgnoreCase);
+		private static readonly Regex RX_DATE = new Regex(@"^\(?\s*(\w+)\s*(>=|<=|<>|=|>|<)\s*cDate\(#(.+?)#\)\s*\)?$", RegexOptions.IgnoreCase);
+		private static readonly Regex RX_NULL = new Regex(@"^\(?\s*(\w+)\s+is\s+(not\s+)?NULL\s*\)?$", RegexOptions.IgnoreCase);
 
 		public new OleDbConnection Connection { get; set; }
 		public override string CommandText { get; set; } = "";
@@ -73,7 +73,7 @@ namespace System.Data.OleDb
 			IEnumerable<DataRow> rows = src.Rows.Cast<DataRow>();
 			if (m.Groups["where"].Success)
 				foreach (string cond in Regex.Split(m.Groups["where"].Value, @"\s+AND\s+", RegexOptions.IgnoreCase))
-					rows = rows.Where(filter(src, cond.Trim().Trim('(', ')').Trim()));
+					rows = rows.Where(filter(src, cond.Trim()));
 			if (m.Groups["order"].Success)
 				foreach (string col in m.Groups["order"].Value.Split(',').Reverse())
 					rows = rows.OrderBy(r => r[src.Columns[col.Trim()].Ordinal], Comparer<object>.Create(compare));
