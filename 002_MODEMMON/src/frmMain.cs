@@ -289,23 +289,19 @@ namespace MODEMMON
 				case ST_CONN:
 					// 接続したか、IP・下りリンク速度が変わった（確認の間に切断があった）
 					if(chg || cWReq.ip!=g_ip || cWReq.link_down!=g_speed){
-						string ext=","+cWReq.link_up.ToString();
-						for(int i=0;i<cXml.optnum;i++){
-							ext+=","+cWReq.opts[i];
-						}
-						cHist.AddHist(ST_CONN,cWReq.link_down,cWReq.ip,"接続しました。"+ext);
+						cHist.AddHist(ST_CONN,cWReq.link_down,cWReq.ip,"接続しました。"+mkExt(true));
 					}
 					g_ip=cWReq.ip;
 					g_speed=cWReq.link_down;
 					break;
 				case ST_CUT:
 					if(chg && g_stat!=ST_NONE){
-						cHist.AddHist(ST_CUT,0,"","切断しました。"+new string(',',cXml.optnum+1));
+						cHist.AddHist(ST_CUT,0,"","切断しました。"+mkExt(false));
 					}
 					break;
 				default:
 					if(chg){
-						cHist.AddHist(ST_ERR,0,"",cWReq.estr+new string(',',cXml.optnum+1));
+						cHist.AddHist(ST_ERR,0,"",cWReq.estr+mkExt(false));
 					}
 					break;
 			}
@@ -340,6 +336,17 @@ namespace MODEMMON
 			if(cReg.interval>0){
 				tmrChk.Start();
 			}
+		}
+		// 履歴の情報に続ける上りリンク速度とオプション値（StartHist と同じくオプションがある時だけ）
+		private string mkExt(bool conn){
+			string ext="";
+			if(cXml.optnum>0){
+				ext=","+(conn ? cWReq.link_up.ToString() : "");
+				for(int i=0;i<cXml.optnum;i++){
+					ext+=","+(conn ? cWReq.opts[i] : "");
+				}
+			}
+			return ext;
 		}
 		// 状態の変化を知らせる
 		private void notify(int stat){

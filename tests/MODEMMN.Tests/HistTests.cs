@@ -79,7 +79,7 @@ namespace MODEMMN.Tests
 		}
 
 		[Fact]
-		public void GraphClickShowsThePointInThePopup()
+		public void GraphClickShowsThePointAndClosingSavesThePeriod()
 		{
 			MdmReg reg = Env.Conf();
 			MdmXml mxml = new MdmXml();
@@ -98,8 +98,13 @@ namespace MODEMMN.Tests
 				Assert.Equal(2, pop.num);
 				Assert.Equal("切断回数(日単位)", pop.graphName);
 				Assert.Equal(new DateTime(2026, 12, 10), pop.date);
+
+				// 閉じるとグラフ期間を保存する
+				((CheckBox)Env.Get(frm, "ckStart")).Checked = true;
+				((DateTimePicker)Env.Get(frm, "dtpStart")).Value = new DateTime(2026, 12, 11);
 				frm.Close();
 			}
+			Assert.Equal(new DateTime(2026, 12, 11), new MdmReg().reps);
 		}
 
 		[Fact]
