@@ -91,12 +91,13 @@ namespace MODEMMN.Tests
 				r.pc = true; r.InstanceName = "lo"; r.CounterName = "Bytes Received/sec";
 			});
 			using (frmMain frm = new frmMain()) {
+				// 表示するとMonoが既定フォントに合わせて拡大するので、幅は表示前に確かめる
+				Assert.Equal(180, frm.Width);
 				frm.Show();
 				Assert.Equal(0.5, frm.Opacity, 2);
 				Assert.False(frm.ShowInTaskbar);
 				Assert.True(((NotifyIcon)Env.Get(frm, "nicTray")).Visible);
 				Assert.Equal(FormBorderStyle.FixedToolWindow, frm.FormBorderStyle);
-				Assert.Equal(180, frm.Width);
 				Assert.Equal(Color.FromArgb(255, 0, 0, 128).ToArgb(), frm.BackColor.ToArgb());
 				Assert.Equal(Color.White, frm.ForeColor);
 				Assert.True(((ProgressBar)Env.Get(frm, "pbPC")).Visible);
