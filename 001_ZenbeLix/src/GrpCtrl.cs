@@ -189,6 +189,8 @@ namespace ZenbeLix
                     g.DrawLine(pen, p_zero_x, y, p_zero_x + p_size_x, y);
                 }
             }
+            brsh.Dispose();
+            pen.Dispose();
         }
 
         private void calcSizes()
@@ -305,8 +307,9 @@ namespace ZenbeLix
             }
 
             // The Y axis sits right of the widest label; for example, 3 characters at width 5.0
-            // gives 10+16=26.
+            // gives 10+16=26. The plot width follows the new axis position.
             p_zero_x = BLANK_SIDE + calcSize(lengthY);
+            calcSizes();
         }
         private void drawScale()
         {
@@ -327,7 +330,7 @@ namespace ZenbeLix
             fnt = calcSize(5) + 2;
 
             double a, r;
-            for (DateTime d = p_scale.MinX.Date; d <= p_scale.MaxX.Date; d=d.AddDays(1))
+            for (DateTime d = p_scale.MinX.Date; d < p_scale.MaxX.Date; d=d.AddDays(1))
             {
                 s = d.Date.Month.ToString("00") + '/' + d.Date.Day.ToString("00");
                 // Shifting left by 2.5 characters centres the 5-character label on the day's
@@ -588,9 +591,16 @@ namespace ZenbeLix
                 // restored afterwards.
                 Graphics gp = g;
                 g = Graphics.FromImage(bmp);
-                this.Draw();
-                Clipboard.SetData(DataFormats.Bitmap, bmp);
-                g = gp;
+                try
+                {
+                    this.Draw();
+                    Clipboard.SetData(DataFormats.Bitmap, bmp);
+                }
+                finally
+                {
+                    g.Dispose();
+                    g = gp;
+                }
             }
         }
         
@@ -601,27 +611,34 @@ namespace ZenbeLix
             {
                 Graphics gp = g;
                 g = Graphics.FromImage(bmp);
-                this.Draw();
-
-                sfdGraph.FileName = mkDefFname();
-
-                if (sfdGraph.ShowDialog() == DialogResult.OK)
+                try
                 {
-                    string fname = sfdGraph.FileName;
-                    try
+                    this.Draw();
+
+                    sfdGraph.FileName = mkDefFname();
+
+                    if (sfdGraph.ShowDialog() == DialogResult.OK)
                     {
-                        bmp.Save(fname, ImageFormat.Bmp);
-                        bln = true;
-                        MessageBox.Show("保存しました", "保存成功",
-                            MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    }
-                    catch (Exception e)
-                    {
-                        MessageBox.Show(e.Message, "保存失敗",
-                            MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        string fname = sfdGraph.FileName;
+                        try
+                        {
+                            bmp.Save(fname, ImageFormat.Bmp);
+                            bln = true;
+                            MessageBox.Show("保存しました", "保存成功",
+                                MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        }
+                        catch (Exception e)
+                        {
+                            MessageBox.Show(e.Message, "保存失敗",
+                                MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        }
                     }
                 }
-                g = gp;
+                finally
+                {
+                    g.Dispose();
+                    g = gp;
+                }
             }
             return (bln);
         }

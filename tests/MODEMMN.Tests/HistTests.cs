@@ -88,6 +88,8 @@ namespace MODEMMN.Tests
 				frm.Show();
 				Application.DoEvents();
 				ZenbeLix.GrpCtrl grp = (ZenbeLix.GrpCtrl)Env.Get(frm, "grpCtrl");
+				// 目盛り線の幅はＹ軸の位置から描写最大Ｘまで
+				Assert.Equal((int)Env.Get(grp, "p_max_x"), (int)Env.Get(grp, "p_zero_x") + (int)Env.Get(grp, "p_size_x"));
 				ZenbeLix.GrpParam gp = grp.Graphs[0];
 				DataRowView first = ((DataView)gp.DataSource)[0];
 				// 最初の棒の中ほどを押す
