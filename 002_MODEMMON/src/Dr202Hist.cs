@@ -169,6 +169,7 @@ namespace MODEMMON
                     p_speed = ptxt[j++];
                     p_ip = ptxt[j++];
                     p_info = ptxt[j++];
+                    p_up = "";
                     if (ptxt.Length > j)
                     {
                         p_up = ptxt[j++];

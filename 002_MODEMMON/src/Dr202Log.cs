@@ -90,10 +90,10 @@ namespace MODEMMON
 			while((point=getNextLine(strLog,point,ref line))>0){
 				if(lstLine.Equals(line)){
 					// Skips copies of the last line that were already logged as repeats; with
-					// repet 2, up to two more identical lines are consumed.
+					// repet 2, up to two more identical lines are consumed. The text may end first.
 					for(;repet>0;repet--){
 						int nextp=getNextLine(strLog,point,ref line);
-						if(!lstLine.Equals(line)){	// 続く「行」1から順に比較していき、一致しなかった場合
+						if(nextp==0 || !lstLine.Equals(line)){	// 続く「行」がないか、1から順に比較していき、一致しなかった場合
 							break;
 						}
 						point=nextp;

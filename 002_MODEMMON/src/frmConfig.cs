@@ -218,6 +218,7 @@ namespace MODEMMON
 						cmbInstance.SelectedIndex = idx;
 					}
 				}
+				g_instance = cmbInstance.Text;
 			} catch(Exception) {
 			}
 			bInit = false;
@@ -247,6 +248,7 @@ namespace MODEMMON
 								cmbCounter.SelectedIndex = idx;
 							}
 						}
+						cnt.Dispose();
 					}
 				}
 			} catch {

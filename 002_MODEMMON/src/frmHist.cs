@@ -347,9 +347,13 @@ namespace MODEMMON
 		{
 			Dr202Hist	cHist=new Dr202Hist();
 			if(cHist.ReadStart()) {
-				// Every comma becomes a tab, including any comma inside a field's text.
-				Clipboard.SetDataObject(cHist.ReadAll().Replace(",","\t"));
-				cHist.ReadEnd();
+				try{
+					// Every comma becomes a tab, including any comma inside a field's text.
+					Clipboard.SetDataObject(cHist.ReadAll().Replace(",","\t"));
+				}
+				finally{
+					cHist.ReadEnd();
+				}
 			}
 		}
 		// レポート用の作業用ファイルを作成
@@ -455,6 +459,7 @@ namespace MODEMMON
 					// disposed without being shown.
 					if(frmLink.strErr.Length==0){
 						frmLink.ShowDialog();
+						frmLink.Dispose();
 					}else{
 						frmLink.Dispose();
 						string	errMsg;

@@ -52,5 +52,20 @@ namespace MODEMMN.Tests
 				"2026/12/14 09:01:00 PPP session established" },
 				File.ReadAllLines(Path.Combine(Env.Dir, "modemLog.log"), Env.SJIS));
 		}
+
+		[Fact]
+		public void RepeatedLastLineAtTheEndOfTheLogAddsNothing()
+		{
+			MdmReg reg = Env.Conf();
+			string path = Path.Combine(Env.Dir, "modemLog.log");
+			string[] lines = {
+				"2026/12/14 09:00:05 PPP session established",
+				"2026/12/14 09:30:00 PPP keepalive timeout",
+				"2026/12/14 09:30:00 PPP keepalive timeout" };
+			File.WriteAllLines(path, lines, Env.SJIS);
+			Dr202Log cLog = new Dr202Log(reg);
+			Assert.True(cLog.AddLog("2026/12/14 09:00:05 PPP session established\r\n2026/12/14 09:30:00 PPP keepalive timeout\r\n"));
+			Assert.Equal(lines, File.ReadAllLines(path, Env.SJIS));
+		}
 	}
 }
