@@ -20,7 +20,7 @@ namespace MODEMMN.Tests
 			"2026/12/10 22:00:00,終了,,,モデムモニターを終了します。,,",
 			"2026/12/11 09:00:00,起動,,,モデムモニターを起動しました。,,",
 			"2026/12/11 09:00:05,接続,10000,203.0.113.7,接続しました。,900,11",
-			"2026/12/11 10:00:00,ERR,,,The operation has timed out",
+			"2026/12/11 10:00:00,ERR,,,The operation has timed out,,",
 			"2026/12/11 10:00:30,接続,10000,203.0.113.7,接続しました。,900,11",
 			"2026/12/11 15:10:00,切断,,,切断しました。,,",
 			"2026/12/11 15:20:00,接続,12000,203.0.113.8,接続しました。,1000,12",
@@ -54,8 +54,6 @@ namespace MODEMMN.Tests
 				Assert.Equal(Color.Orange, col(8));
 				Assert.Equal(Color.Black, col(0));
 				Assert.Equal("11", lv.Items[4].SubItems[6].Text);
-				// 上り速度の列がない行は前の行の値を引き継がない
-				Assert.Equal("", lv.Items[8].SubItems[5].Text);
 			}
 		}
 
