@@ -11,14 +11,14 @@ namespace MODEMMON
         private string p_ip;
         private string p_info;
         private string p_up;
-        private string[] p_opts = new string[9];
+        private string[] p_opts = new string[MdmXml.MAX_OPT];
 
         // モデムモニタ用 履歴ファイル関連
 
         public const string      FN_HIST	    = "modemhst.log";       // モニタ用履歴ファイル名
         private const string     FMT_DATE   = "yyyy/MM/dd HH:mm:ss";
 
-        private const int        MAX_COLUMN = 15;
+        public const int         MAX_COLUMN = 15;
 
         private string           fpath;
         private StreamReader sRead;
@@ -174,7 +174,7 @@ namespace MODEMMON
                     {
                         p_up = ptxt[j++];
                     }
-                    for (i = 0; i < 9; i++)
+                    for (i = 0; i < MdmXml.MAX_OPT; i++)
                     {
                         if (j < ptxt.Length)
                         {

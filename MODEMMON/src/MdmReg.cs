@@ -417,8 +417,8 @@ namespace MODEMMON
 			}
 			else
 			{
-				ps_rhour = 0;
-				ps_ohour = 0;
+				ps_rhour = DEF_RHOUR;
+				ps_ohour = DEF_OHOUR;
 			}
 		}
 		
@@ -609,8 +609,8 @@ namespace MODEMMON
 			p_category	= DEF_CATEGORY;
 			p_instance	= DEF_INSTANCE;
 			p_counter	= DEF_COUNTER;
-			p_pcmax		= 100;		//100%
-			p_pcauto	= 0;
+			p_pcmax		= DEF_PCMAX;		//100%
+			p_pcauto	= DEF_PCAUTO;
 			
 			//期間設定
 			p_b_reps	= false;
@@ -693,8 +693,8 @@ namespace MODEMMON
 				p_category	= GetValue(RKEY_CATEGORY, DEF_CATEGORY, b).ToString();
 				p_instance	= GetValue(RKEY_INSTANCE, DEF_INSTANCE, b).ToString();
 				p_counter	= GetValue(RKEY_COUNTER, DEF_COUNTER, b).ToString();
-				p_pcauto	= (int)GetValue(RKEY_PCAUTO, 0, b);
-				p_pcmax		= (int)GetValue(RKEY_PCMAX, 100, b);
+				p_pcauto	= (int)GetValue(RKEY_PCAUTO, DEF_PCAUTO, b);
+				p_pcmax		= (int)GetValue(RKEY_PCMAX, DEF_PCMAX, b);
 
 				//期間設定
 				p_b_reps	= ItoB((int)GetValue(RKEY_B_REPS, 0, b));

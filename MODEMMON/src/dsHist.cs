@@ -21,7 +21,7 @@ namespace MODEMMON
 			t.Columns.Add("CIP", typeof(string));
 			// frmLinkRep は列番号で読む(I_USP=6 が F6、オプションが F7～)ので、SELECT の * の列を番号に合わせる
 			t.Columns.Add("F5", typeof(string));
-			for (int i = 6; i <= 15; i++)
+			for (int i = 6; i <= Dr202Hist.MAX_COLUMN; i++)
 				t.Columns.Add("F" + i.ToString(), typeof(int));
 
 			t = Tables.Add("Table2");

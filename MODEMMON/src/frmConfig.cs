@@ -1496,11 +1496,11 @@ namespace MODEMMON
 				// そのままでは、次回読込時と操作の結果に違和感が出てしまうため
 				if (reg.bXml == false) {
 					// The relative path is resolved against the current working directory.
-					if (System.IO.File.Exists("modemenv.xml")) {
+					if (System.IO.File.Exists(MdmReg.FN_XML_ENV)) {
 						sMsg = "modemenv.xmlが存在します。削除しますか？\r\n削除しなかった場合、次回読込時にはmodemenv.xmlの内容が優先されます。";
 						DialogResult dlgRes = MessageBox.Show(sMsg, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 						if (dlgRes == DialogResult.Yes) {
-							System.IO.File.Delete("modemenv.xml");
+							System.IO.File.Delete(MdmReg.FN_XML_ENV);
 						}
 					}
 				}

@@ -383,7 +383,7 @@ namespace MODEMMON
 						string strLine="";
 						// Every line has exactly 15 fields. Missing ones stay empty, so a 5-column
 						// row gets 10 empty trailing fields; columns past the 15th are dropped.
-						for(int i=0;i<15;i++){
+						for(int i=0;i<Dr202Hist.MAX_COLUMN;i++){
 							if(i>0) strLine+=",";
 							if(i<lv.SubItems.Count){
 								strLine+=lv.SubItems[i].Text;

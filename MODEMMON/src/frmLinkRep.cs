@@ -361,7 +361,7 @@ namespace MODEMMON
 		private bool loadCSV(int clmno){
 			bool brt =false;
 
-			if (File.Exists("modemhst.csv")){
+			if (File.Exists(frmHist.FN_REPCSV)){
 				//CSVファイル読み込み用
 				try{
 					// WHERE 時点
@@ -481,7 +481,7 @@ namespace MODEMMON
 
 					g_citem = new jp.or.sev.chart.ChartItem();
 
-					dt1 = (System.DateTime)dt.Rows[ipos][0];
+					dt1 = (System.DateTime)dt.Rows[ipos][I_DATE];
 					itmp = (int)dt.Rows[ipos][clmno];
 					// Only the first point of each day gets a "M/D" name, so each date appears
 					// once on the axis; dt_prev starts in 1900 so the first row is always named.
@@ -511,7 +511,7 @@ namespace MODEMMON
 		private void frmReport_Load(object sender, System.EventArgs e)
 		{
 			//加工ファイル読み込み
-            if (File.Exists("modemhst.log")){
+            if (File.Exists(Dr202Hist.FN_HIST)){
                 //CSVファイル読み込み用
 				try{
 					// DB作成

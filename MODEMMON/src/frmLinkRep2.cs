@@ -64,7 +64,7 @@ namespace MODEMMON
         {
             bool bret = false;
 
-            if (File.Exists("modemhst.csv"))
+            if (File.Exists(frmHist.FN_REPCSV))
             {
                 try
                 {

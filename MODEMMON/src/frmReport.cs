@@ -62,7 +62,7 @@ namespace MODEMMON
 			//
 			InitializeComponent();
 			g_strTerm="";
-			if(System.IO.File.Exists("modemhst.log")){
+			if(System.IO.File.Exists(Dr202Hist.FN_HIST)){
 				try{
 					MdmReg rgConf			= new MdmReg();
 					string selectCommand	= "";
