@@ -1463,13 +1463,13 @@ namespace MODEMMON
 				// numPcMax is saved even in automatic mode, so the fixed value survives switching
 				// modes.
 				reg.pcmax = (int)numPcMax.Value;
-				reg.reps_b = (bool)ckRepStart.Checked;
+				reg.reps_b = ckRepStart.Checked;
 				// Only year, month and day are kept; the constructor rebuilds the pickers from
 				// these three fields, so the time of day is lost.
 				reg.reps_y = dtpRepStart.Value.Year;
 				reg.reps_m = dtpRepStart.Value.Month;
 				reg.reps_d = dtpRepStart.Value.Day;
-				reg.repe_b = (bool)ckRepEnd.Checked;
+				reg.repe_b = ckRepEnd.Checked;
 				reg.repe_y = dtpRepEnd.Value.Year;
 				reg.repe_m = dtpRepEnd.Value.Month;
 				reg.repe_d = dtpRepEnd.Value.Day;

@@ -318,7 +318,7 @@ namespace MODEMMON
 
 		private void btnView_Click(object sender, System.EventArgs e)
 		{
-			this.numBase.Value = (decimal)g_ibase;
+			this.numBase.Value = g_ibase;
 
 			int iclmno;
 			string strselitem = this.cmbColumn.SelectedItem.ToString();
@@ -477,12 +477,9 @@ namespace MODEMMON
 	
 				for( ipos = 0; ipos < dt.Rows.Count; ipos ++ )
 				{
-					int itmp;
-
 					g_citem = new jp.or.sev.chart.ChartItem();
 
 					dt1 = (System.DateTime)dt.Rows[ipos][I_DATE];
-					itmp = (int)dt.Rows[ipos][clmno];
 					// Only the first point of each day gets a "M/D" name, so each date appears
 					// once on the axis; dt_prev starts in 1900 so the first row is always named.
 					if(dt_prev.Date == dt1.Date){
@@ -491,7 +488,7 @@ namespace MODEMMON
 						g_citem.Name =this.ToDayName(dt1);
 						dt_prev = dt1;
 					}
-					g_citem.Value = itmp;
+					g_citem.Value = (int)dt.Rows[ipos][clmno];
 					this.grRep.Items.Add(g_citem);
 				}
 

@@ -319,7 +319,6 @@ namespace MODEMMON
         {
             int daycnt = 0;
             int hourcnt = 0;
-            int lcnt = 0;
             string wsta = "";
             bool bono = false;
             DateTime ddto;

@@ -255,8 +255,8 @@ namespace MODEMMON
 						sbpMonD.Text	= ToTimeStr(wMonSum);
 						wConnSum = (long)dtable2.Compute("sum(NCONN)",null);
 						sbpConnD.Text = ToTimeStr(wConnSum);
-						sbpParD.Text	= ((double)(wConnSum*100d/wMonSum)).ToString("##0.00")+"%";
-						sbpCntD.Text = ((long)dtable2.Compute("sum(NCNT)",null)).ToString("#,##0")+"回";;
+						sbpParD.Text	= (wConnSum*100d/wMonSum).ToString("##0.00")+"%";
+						sbpCntD.Text = ((long)dtable2.Compute("sum(NCNT)",null)).ToString("#,##0")+"回";
 
 						dgRep.DataSource	= dtable2;
 
