@@ -68,7 +68,7 @@ namespace MODEMMON
 		}
 
 		private void readStat(){
-			string conn=getValue(cXml.ConnURL,cXml.ConnKey1,cXml.ConnKey2,cXml.ConnKeyCnt);
+			string conn=getValue(cXml.ConnURL,cXml.ConnKey1,cXml.ConnKey2,cXml.ConnKey2Cnt);
 			p_connect=(conn.IndexOf(cXml.ConnWord)>=0);
 			p_link_down=0;
 			p_link_up=0;

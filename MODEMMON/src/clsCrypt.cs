@@ -6,10 +6,10 @@ namespace MODEMMON
 {
     public class clsCrypt
     {
-        // Tripoe-DES暗号オブジェクト
+        // Triple-DES暗号オブジェクト
         private TripleDESCryptoServiceProvider g_tDes;
 
-        // Tripoe-DESキー
+        // Triple-DESキー
         private string p_key;
 
         // 初期化
@@ -31,7 +31,7 @@ namespace MODEMMON
         // 共有鍵は24バイトの配列が必要
         // 初期化ベクトルは8バイトの配列が必要
         // 引数にはややサイズが小さい為繰り返し配列に格納するようにしている
-        private static byte[] CnvToFixSizeBytes(string strIn, int size, int sift)
+        private static byte[] CnvToFixSizeBytes(string strIn, int size, int shift)
         {
             int i;
             byte[] kw = new byte[size];
@@ -41,7 +41,7 @@ namespace MODEMMON
                 //abc
                 //kw[0]=a, kw[1]=b, kw[2]=c, kw[3]=a....
                 //kw[n]=keyword[n % keyword.length]
-                kw[i] = (byte)(strIn[i % strIn.Length] + sift);
+                kw[i] = (byte)(strIn[i % strIn.Length] + shift);
             }
             return (kw);
         }

@@ -362,7 +362,7 @@ namespace MODEMMON
 			// period has changed.
 			if(gf_csv) return true;
 			bool	ret=false;
-			bool	norec=false;
+			bool	hasrec=false;
 			string	errMes="";
 			string	itmstr="";
 			MdmReg	reg=new MdmReg();
@@ -390,11 +390,10 @@ namespace MODEMMON
 							}
 						}
 						wf.WriteLine(strLine);
-						// Despite its name, this flag means at least one row was written.
-						norec=true;
+						hasrec=true;
 					}
 				}
-				if(norec){	// レポート期間にデータあり
+				if(hasrec){	// レポート期間にデータあり
 					ret=true;
 					gf_csv=true;
 				}else{	// レポート期間内にデータなし

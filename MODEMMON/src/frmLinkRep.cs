@@ -293,7 +293,7 @@ namespace MODEMMON
 			this.hlpLRep.SetShowHelp(this, true);
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "数値レポート";
-			this.Load += new System.EventHandler(this.frmReport_Load);
+			this.Load += new System.EventHandler(this.frmLinkRep_Load);
 			((System.ComponentModel.ISupportInitialize)(this.dsHist1)).EndInit();
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.numBase)).EndInit();
@@ -471,25 +471,25 @@ namespace MODEMMON
 			if (dt.Rows.Count > 0)
 			{
 				System.DateTime dt1;
-				jp.or.sev.chart.ChartItem g_citem;
+				jp.or.sev.chart.ChartItem citem;
 
 				System.DateTime dt_prev = new System.DateTime(1900,1,1);
 	
 				for( ipos = 0; ipos < dt.Rows.Count; ipos ++ )
 				{
-					g_citem = new jp.or.sev.chart.ChartItem();
+					citem = new jp.or.sev.chart.ChartItem();
 
 					dt1 = (System.DateTime)dt.Rows[ipos][I_DATE];
 					// Only the first point of each day gets a "M/D" name, so each date appears
 					// once on the axis; dt_prev starts in 1900 so the first row is always named.
 					if(dt_prev.Date == dt1.Date){
-						g_citem.Name ="";
+						citem.Name ="";
 					}else{
-						g_citem.Name =this.ToDayName(dt1);
+						citem.Name =this.ToDayName(dt1);
 						dt_prev = dt1;
 					}
-					g_citem.Value = (int)dt.Rows[ipos][clmno];
-					this.grRep.Items.Add(g_citem);
+					citem.Value = (int)dt.Rows[ipos][clmno];
+					this.grRep.Items.Add(citem);
 				}
 
 			}
@@ -505,7 +505,7 @@ namespace MODEMMON
 		{
 			this.Close();
 		}
-		private void frmReport_Load(object sender, System.EventArgs e)
+		private void frmLinkRep_Load(object sender, System.EventArgs e)
 		{
 			//加工ファイル読み込み
             if (File.Exists(Dr202Hist.FN_HIST)){

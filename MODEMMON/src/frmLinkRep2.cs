@@ -320,7 +320,7 @@ namespace MODEMMON
             int daycnt = 0;
             int hourcnt = 0;
             string wsta = "";
-            bool bono = false;
+            bool bprvconn = false;
             DateTime ddto;
             DateTime ddwk;
 
@@ -385,18 +385,18 @@ namespace MODEMMON
                         case "切断":
                             daycnt++;
                             hourcnt++;
-                            bono = false;
+                            bprvconn = false;
                             break;
                         case "接続":
-                            if (bono)
+                            if (bprvconn)
                             {
                                 daycnt++;
                                 hourcnt++;
                             }
-                            bono = true;
+                            bprvconn = true;
                             break;
                         default:
-                            bono = false;
+                            bprvconn = false;
                             break;
                     }
 

@@ -65,14 +65,14 @@ namespace MODEMMON
 			if(System.IO.File.Exists(Dr202Hist.FN_HIST)){
 				try{
 					MdmReg rgConf			= new MdmReg();
-					string selectCommand	= "";
+					string strWhere	= "";
 					string selectCommand_st	= daHist.SelectCommand.CommandText;
 					int i;
 					bool f_init;
 					bool f_laterr;
 					string s;
 					DateTime szTimP, szTimC;
-					object szTimBeg, szTimEnd;
+					object szTimBeg, szTimConn;
 					DataRow dataRow;
 					long wMonSum, wConnSum, wCntSum;
 					DataTable dtable1;
@@ -82,7 +82,7 @@ namespace MODEMMON
 
 					//条件を作る
 					if(rgConf.reps_b){
-						selectCommand	+= "(F1 >= cDate(#" 
+						strWhere	+= "(F1 >= cDate(#" 
 							+ rgConf.reps_y
 							+ "/" + rgConf.reps_m
 							+ "/" + rgConf.reps_d
@@ -92,12 +92,12 @@ namespace MODEMMON
 							+ rgConf.reps_d.ToString() + "～";
 					}
 					if(rgConf.repe_b){
-						if(selectCommand.Length>0){
-							selectCommand	+= " AND ";
+						if(strWhere.Length>0){
+							strWhere	+= " AND ";
 						}else{
 							g_strTerm	= "～";
 						}
-						selectCommand	+= "(F1 <= cDate(#" 
+						strWhere	+= "(F1 <= cDate(#" 
 							+ rgConf.repe_y 
 							+ "/" + rgConf.repe_m 
 							+ "/" + rgConf.repe_d 
@@ -108,10 +108,10 @@ namespace MODEMMON
 					}
 
 					//条件付き履歴取得
-					if(selectCommand.Length > 0){
+					if(strWhere.Length > 0){
 						// Appends to the adapter's shared SQL text, which is restored right after
 						// Fill. Reusing the form without that restore would stack a second WHERE.
-						daHist.SelectCommand.CommandText	+= " WHERE " + selectCommand;
+						daHist.SelectCommand.CommandText	+= " WHERE " + strWhere;
 					}
 
 					daHist.Fill(dsHist1);
@@ -123,7 +123,7 @@ namespace MODEMMON
 					f_init = false;
 					f_laterr = false;
 					szTimBeg = null;
-					szTimEnd = null;
+					szTimConn = null;
 					wMonSum = 0;
 					wConnSum = 0;
 					wCntSum = 0;
@@ -133,7 +133,7 @@ namespace MODEMMON
 					dtable2.Clear();
 					if(dtable1.Rows.Count > 0){
 						// Rows come in log order, so the pass assumes timestamps never decrease.
-						// szTimBeg is a monitoring start and szTimEnd a connection start; null
+						// szTimBeg is a monitoring start and szTimConn a connection start; null
 						// means that span is not open.
 						szTimP = szTimC = (DateTime)dtable1.Rows[0][0];
 						szTimBeg = (DateTime)dtable1.Rows[0][0];
@@ -147,14 +147,14 @@ namespace MODEMMON
 								//集計日が変わったら集計テーブルに書き出してリセット
 								DateTime w	= new DateTime(szTimP.Year,szTimP.Month, szTimP.Day,23,59,59,999);
 								wMonSum	+= calcSpan(w,szTimBeg);
-								wConnSum += calcSpan(w,szTimEnd);
+								wConnSum += calcSpan(w,szTimConn);
 								// The next day is counted from the previous row's date plus one.
 								// Days with no rows in between get no report row.
 								w = szTimP.AddDays(1); 
 								if(szTimBeg != null){
 									szTimBeg = new DateTime(w.Year, w.Month, w.Day,0,0,0,0);
-									if(szTimEnd != null){
-										szTimEnd = szTimBeg;
+									if(szTimConn != null){
+										szTimConn = szTimBeg;
 									}
 								}
 								//集計テーブルに書き出し
@@ -182,9 +182,9 @@ namespace MODEMMON
 								case "起動":
 									//その時点での起動時間を足す
 									wMonSum += calcSpan(dtable1.Rows[i][0], szTimBeg);
-									wConnSum += calcSpan(dtable1.Rows[i][0], szTimEnd);
+									wConnSum += calcSpan(dtable1.Rows[i][0], szTimConn);
 									szTimBeg = (DateTime)dtable1.Rows[i][0];
-									szTimEnd = null;
+									szTimConn = null;
 									f_init = true;
 									//起動レコード削除
 									dtable1.Rows[i].Delete();
@@ -192,10 +192,10 @@ namespace MODEMMON
 								case "終了":
 									//その時点での起動時間を足す
 									wMonSum += calcSpan(dtable1.Rows[i][0], szTimBeg);
-									wConnSum += calcSpan(dtable1.Rows[i][0], szTimEnd);
+									wConnSum += calcSpan(dtable1.Rows[i][0], szTimConn);
 									//起動フラグ・開始時間初期化
 									szTimBeg = null;
-									szTimEnd = null;
+									szTimConn = null;
 									f_init = true;
 									//終了レコード削除
 									dtable1.Rows[i].Delete();
@@ -203,9 +203,9 @@ namespace MODEMMON
 								case "切断":
 									// Every disconnect row closes the connection span and counts
 									// one disconnection.
-									wConnSum += calcSpan(dtable1.Rows[i][0], szTimEnd);
+									wConnSum += calcSpan(dtable1.Rows[i][0], szTimConn);
 									//切断フラグ変更
-									szTimEnd = null;
+									szTimConn = null;
 									f_init = true;
 									wCntSum++;
 									break;
@@ -215,7 +215,7 @@ namespace MODEMMON
 								case "接続":
 									//切断からの連続起動ではないとき
 									if(f_init == true){
-										szTimEnd = dtable1.Rows[i][0];
+										szTimConn = dtable1.Rows[i][0];
 										//切断の次の接続レコードは消す
 										dtable1.Rows[i].Delete();
 										f_init=false;
@@ -238,7 +238,7 @@ namespace MODEMMON
 						// After the last row, open spans are closed at the last row's time, not at
 						// the end of its day, and the final day is written.
 						wMonSum += calcSpan(szTimC,szTimBeg);
-						wConnSum += calcSpan(szTimC,szTimEnd);
+						wConnSum += calcSpan(szTimC,szTimConn);
 						dataRow	= dsHist1.Tables["Table2"].NewRow();
 						dataRow["DDATE"]	= szTimP.Date;
 						dataRow["NMON"]		= wMonSum;
@@ -849,7 +849,7 @@ namespace MODEMMON
 			int i;
 			DataTable dtable = dsHist1.Tables[0];
 			DataView dtView = new DataView(dtable);
-			string selectCommand;
+			string strFilter;
 			string f;
 			if(cmbHourDay.SelectedItem == null){
 				return;
@@ -865,9 +865,9 @@ namespace MODEMMON
 				// The filter compares DDATE against text built from ToShortDateString. This only
 				// matches if the DataView parses that text in the current culture as the same
 				// date.
-				selectCommand = "DDATE >= '"+f+i.ToString("00")+":00:00'";
-				selectCommand += " AND DDATE <= '"+f+i.ToString("00")+":59:59'";
-				dtView.RowFilter = selectCommand;
+				strFilter = "DDATE >= '"+f+i.ToString("00")+":00:00'";
+				strFilter += " AND DDATE <= '"+f+i.ToString("00")+":59:59'";
+				dtView.RowFilter = strFilter;
 				ChartItem item	= new ChartItem();
 				item.Name		= i.ToString("00");
 				item.Value		= dtView.Count;

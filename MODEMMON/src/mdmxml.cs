@@ -226,7 +226,7 @@ public class MdmXml {
     public string ConnURL { get { return p_ConnURL; } }
     public string ConnKey1 { get { return p_ConnKey1; } }
     public string ConnKey2 { get { return p_ConnKey2; } }
-    public int ConnKeyCnt { get { return p_ConnKey2Cnt; } }
+    public int ConnKey2Cnt { get { return p_ConnKey2Cnt; } }
     public string ConnWord { get { return p_ConnWord; } }
 
 
@@ -258,7 +258,7 @@ public class MdmXml {
     public string PhoneURL { get { return p_PhoneURL; } }
     public string PhoneKey1 { get { return p_PhoneKey1; } }
     public string PhoneKey2 { get { return p_PhoneKey2; } }
-    public int PhoneKeyCnt { get { return p_PhoneKey2Cnt; } }
+    public int PhoneKey2Cnt { get { return p_PhoneKey2Cnt; } }
     public string PhoneWord { get { return p_PhoneWord; } }
     public string PhoneWord2 { get { return p_PhoneWord2; } }
 

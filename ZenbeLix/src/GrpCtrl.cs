@@ -126,8 +126,8 @@ namespace ZenbeLix
         {
             double data;
             bool small;
-            int x, y, dskp;
-            int aveX = 0, aveY = 0;
+            int x, y, lblY;
+            int prvX = 0, prvY = 0;
             bool first = true;
             Rectangle r;
 
@@ -160,7 +160,7 @@ namespace ZenbeLix
                             // Each point after the first is joined to the previous one, in
                             // DataView order.
                             if (!first)
-                                g.DrawLine(pen, aveX, aveY, x, y);
+                                g.DrawLine(pen, prvX, prvY, x, y);
                             break;
                         case GrpParam.GrpTypes.BAR:
                             r = getBarRect(x, y, dot_size);
@@ -168,16 +168,16 @@ namespace ZenbeLix
                             break;
                     }
                     first = false;
-                    aveX = x;
-                    aveY = y;
+                    prvX = x;
+                    prvY = y;
 
                     if (small)
                     {
                         data = Convert.ToDouble(dr[grp.Member_Y]);
                         // The label is centred about half a font height above the top of the dot
                         // or bar.
-                        dskp = r.Y - Convert.ToInt32(p_font.Size / 2 + 1);
-                        g.DrawString(data.ToString(), p_font, brsh_b, x, dskp, StrFmtCenter);
+                        lblY = r.Y - Convert.ToInt32(p_font.Size / 2 + 1);
+                        g.DrawString(data.ToString(), p_font, brsh_b, x, lblY, StrFmtCenter);
                     }
                 }
                 if (grp.StandardLine)
