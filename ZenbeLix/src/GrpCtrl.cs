@@ -479,7 +479,7 @@ namespace ZenbeLix
         }
 
         /* =====================================
-         * イベント、prpoerty、開いた
+         * イベント、プロパティ、公開
          * ===================================== */ 
 
         private void GrpCtrl_MouseDown(object sender, MouseEventArgs e)
