@@ -307,7 +307,7 @@ namespace MODEMMON
 		const int I_SP = 3;
 		const int I_USP = 6;
 		const string S_DEFTITLE = "下りリンク速度";
-		const int I_DEFCLMNO = 3;
+		const int I_DEFCLMNO = I_SP;
 
 		private string g_strTerm;
 		private string g_strWhere;
